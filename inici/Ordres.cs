@@ -1,0 +1,113 @@
+// The start's typed commands: a public method of controlInici is a click on its button, "type FIELD
+// TEXT" types into a field, "wait SECONDS" lets game time pass, "screen" prints what the screen
+// shows, "quit" ends the game.
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Ordres
+{
+	/// <summary>
+	/// Carries out one command; gives the game time to let pass before the next one.
+	/// </summary>
+	public static float Executar(controlInici joc, string linia)
+	{
+		string[] parts = linia.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0)
+		{
+			return 0;
+		}
+		switch (parts[0])
+		{
+			case "wait":
+				return float.Parse(parts[1], CultureInfo.InvariantCulture);
+			case "screen":
+				Console.Write(Pantalla());
+				return 0;
+			case "quit":
+				Application.Acabat = true;
+				return 0;
+			case "type":
+				object camp = typeof(controlInici).GetField(parts[1])?.GetValue(joc);
+				string text = parts.Length > 2 ? parts[2] : string.Empty;
+				Component component = camp as Component ?? (Component)(camp as GameObject)?.GetComponent<InputField>() ?? (camp as GameObject)?.GetComponent<Text>();
+				if (component is InputField entrada)
+				{
+					entrada.text = text;
+				}
+				else if (component is Text etiqueta)
+				{
+					etiqueta.text = text;
+				}
+				else
+				{
+					Console.WriteLine("no field to type into: " + parts[1]);
+				}
+				return 0;
+		}
+		MethodInfo metode = typeof(controlInici).GetMethod(parts[0], BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes);
+		if (metode == null)
+		{
+			Console.WriteLine("unknown command: " + parts[0]);
+			return 0;
+		}
+		try
+		{
+			metode.Invoke(joc, null);
+		}
+		catch (TargetInvocationException e)
+		{
+			Console.WriteLine(e.InnerException);
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// Each active object a player would see: the UI with its text or sprite, the sounds playing,
+	/// the tank's objects with their place and colour.
+	/// </summary>
+	public static string Pantalla()
+	{
+		var pantalla = new StringBuilder("--- screen\n");
+		GameObject[] objectes = UnityEngine.Object.FindObjectsOfType<GameObject>();
+		foreach (GameObject objecte in objectes)
+		{
+			if (objecte.transform.parent == null)
+			{
+				Mostrar(pantalla, objecte, objectes, string.Empty);
+			}
+		}
+		return pantalla.Append("---\n").ToString();
+	}
+
+	static void Mostrar(StringBuilder pantalla, GameObject objecte, GameObject[] objectes, string sagnat)
+	{
+		Text text = objecte.GetComponent<Text>();
+		InputField entrada = objecte.GetComponent<InputField>();
+		Image imatge = objecte.GetComponent<Image>();
+		AudioSource so = objecte.GetComponent<AudioSource>();
+		Renderer renderer = objecte.GetComponentInChildren<Renderer>();
+		if (objecte.GetComponent<Rigidbody>() != null)
+		{
+			pantalla.Append(sagnat + objecte.name + " " + objecte.transform.position + (renderer != null ? " " + renderer.material.color : string.Empty) + "\n");
+		}
+		else if (so != null)
+		{
+			pantalla.Append(sagnat + objecte.name + (so.isPlaying ? " (playing)" : " (stopped)") + "\n");
+		}
+		else if (text != null || entrada != null || imatge != null || Escena.Interficie.Contains(objecte))
+		{
+			pantalla.Append(sagnat + objecte.name + (text != null ? ": \"" + text.text + "\"" : string.Empty) + (entrada != null ? " [" + entrada.text + "]" : string.Empty) + (imatge != null ? " <" + imatge.sprite + ">" : string.Empty) + "\n");
+		}
+		foreach (GameObject fill in objectes)
+		{
+			if (fill.transform.parent == objecte.transform)
+			{
+				Mostrar(pantalla, fill, objectes, sagnat + "  ");
+			}
+		}
+	}
+}
