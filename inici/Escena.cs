@@ -28,12 +28,22 @@ public static class Escena
 	/// </summary>
 	public static readonly HashSet<GameObject> Interficie = new HashSet<GameObject>();
 
+	/// <summary>
+	/// A new game, as a new run of the Unity player: the scripts' static fields as they start.
+	/// </summary>
 	public static controlInici Construir()
 	{
 		Motor.Reiniciar();
 		foreach (Type tipus in typeof(controlInici).Assembly.GetTypes())
 		{
-			tipus.TypeInitializer?.Invoke(null, null);
+			foreach (FieldInfo camp in tipus.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!camp.IsLiteral && !camp.IsInitOnly)
+				{
+					object valor = camp.GetValue(null);
+					camp.SetValue(null, valor is Array taula ? Array.CreateInstance(taula.GetType().GetElementType(), taula.Length) : camp.FieldType.IsValueType ? Activator.CreateInstance(camp.FieldType) : null);
+				}
+			}
 		}
 		Interficie.Clear();
 		Caixa("terra", new Vector3(0, -3, 0), new Vector3(80, 1, 80)).tag = "terra";

@@ -952,6 +952,8 @@ StartCoroutine (login (w));
 			var N = JSON.Parse(w.text);
 			string state = N["status"];
 			if (state == "ok") {
+				contadorPeixos = N["peixos"].Count;
+				contadorCorals = N["corals"].Count;
 				for(int i=0;i<N["peixos"].Count;i++){
 				peix newPeix = gameObject.AddComponent<peix>();
 				newPeix.idPeix = N["peixos"][i]["idPeix"].AsInt;

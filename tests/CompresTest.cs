@@ -1,0 +1,140 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CompresTest
+{
+	/// <summary>
+	/// Opens the shop on the fish tab, goes to that fish and buys it.
+	/// </summary>
+	static void ComprarPeix(Partida partida, int index)
+	{
+		partida.Fer("mostrarObjecte", "botoPeixos");
+		for (int i = 0; i < index; i++)
+		{
+			partida.Fer("sumarIndex");
+		}
+		partida.Fer("goComprarPeix", "wait 1");
+	}
+
+	static Color Color(GameObject objecte)
+	{
+		return objecte.GetComponentInChildren<Renderer>().material.color;
+	}
+
+	[Fact]
+	public void DosPeixosCompratsNedenAlTanc()
+	{
+		var partida = new Partida();
+		ComprarPeix(partida, 0);
+		ComprarPeix(partida, 1);
+		Assert.Equal("2/10", partida.Text("labelNumPeixos"));
+		Assert.False(partida.Veu("canvasComprar"));
+		GameObject peix = Assert.Single(partida.Tanc("peix2("));
+		Assert.Single(partida.Tanc("peix1("));
+		Vector3 abans = peix.transform.position;
+		partida.Esperar(1);
+		Assert.NotEqual(abans, peix.transform.position);
+	}
+
+	[Fact]
+	public void LaCompraDemanaDinersILloc()
+	{
+		var partida = new Partida();
+		ComprarPeix(partida, 23);
+		Assert.Equal("Not enough money", partida.Text("labelAlerta"));
+		Assert.Empty(partida.Tanc("peix"));
+		partida.Fer("ocultarAlerta");
+		for (int i = 0; i < 10; i++)
+		{
+			ComprarPeix(partida, 0);
+		}
+		Assert.Equal("10/10", partida.Text("labelNumPeixos"));
+		Assert.False(partida.Veu("alerta"));
+		ComprarPeix(partida, 0);
+		Assert.Equal("Aquarium is at full capacity", partida.Text("labelAlerta"));
+		Assert.Equal(10, partida.Tanc("peix").Length);
+	}
+
+	[Fact]
+	public void UnCoralEsColocaIEsCompraOnEs()
+	{
+		var partida = new Partida();
+		partida.Fer("mostrarObjecte", "botoCorals", "sumarIndex", "sumarIndex", "sumarIndex", "goComprarPeix", "wait 0.1");
+		var coral = (GameObject)partida.Camp("instancia");
+		Assert.True(partida.Veu("canvasPosicionar"));
+		Assert.Equal(UnityEngine.Color.white, Color(coral));
+		partida.Fer("posicionarEndins", "wait 0.1");
+		Assert.Equal(UnityEngine.Color.red, Color(coral));
+		partida.Fer("posicionarEnfora", "posicionarDreta", "posicionarAmunt", "posicionarAvall", "posicionarEsquerre", "posicionarDreta", "wait 0.1");
+		Assert.Equal(UnityEngine.Color.white, Color(coral));
+		partida.Fer("goGuardarPosicio", "wait 1");
+		GameObject comprat = Assert.Single(partida.Tanc("coral4("));
+		Assert.Equal(new Vector3(-3, -2, -6), comprat.transform.position);
+		Assert.Equal("0/20", partida.Text("labelNumPeixos"));
+
+		partida.Fer("mostrarObjecte", "botoCorals", "goComprarPeix", "wait 0.1", "borrarInstancia", "wait 0.1");
+		Assert.Single(partida.Tanc("coral"));
+		Assert.True(partida.Veu("canvasComprar"));
+	}
+
+	[Fact]
+	public void LInventariMostraElsPeixosIElsCorals()
+	{
+		var partida = new Partida();
+		partida.Fer("mostrarInventari");
+		Assert.Equal("No fishes available", partida.Text("labelAlerta"));
+		ComprarPeix(partida, 0);
+		ComprarPeix(partida, 1);
+		partida.Fer("mostrarInventari", "sumarIndex");
+		GameObject[] peixos = partida.Tanc("peix");
+		Assert.Equal(UnityEngine.Color.white, Color(peixos[0]));
+		Assert.Equal(UnityEngine.Color.red, Color(peixos[1]));
+		Assert.Equal(Dades.arrayPeixos[1].nom, partida.Text("labelNom"));
+		Assert.Equal("arrayGana[1]", partida.Imatge("labelTempsGana"));
+		Assert.Equal("arrayTemp[3]", partida.Imatge("labelTempsTemp"));
+		Assert.Equal("arrayEdad[0]", partida.Imatge("labelTempsEdad"));
+		Assert.Equal("24 hrs to death", partida.Text("labelhoresGana"));
+		Assert.Equal("18 ºC - 30 hrs to death", partida.Text("labelhoresTemp"));
+		Assert.Equal("5 hrs Old", partida.Text("labelhoresEdad"));
+		Assert.Equal("30", partida.Text("labelValorActual"));
+		partida.Fer("botoCorals");
+		Assert.Equal("You do not have any Coral yet! Buy one at Shop", partida.Text("labelAlerta"));
+
+		partida.Fer("mostrarObjecte", "mostrarObjecte", "botoCorals", "goComprarPeix", "wait 0.1", "goGuardarPosicio", "wait 1");
+		partida.Fer("mostrarInventari", "botoCorals");
+		Assert.Equal("Coral 1", partida.Text("labelDescripcioCorals"));
+		Assert.Equal("5 hrs", partida.Text("labelhoresCoral"));
+		Assert.Equal("arrayRip[0]", partida.Imatge("labelEdadCoral"));
+		Assert.Equal(UnityEngine.Color.red, Color(partida.Tanc("coral1(")[0]));
+	}
+
+	[Fact]
+	public void UnPeixReanomenatGuardaElNom()
+	{
+		var partida = new Partida();
+		ComprarPeix(partida, 0);
+		partida.Fer("mostrarInventari", "mosrtarTF", "type nomTF", "cambiarNom", "wait 1");
+		Assert.True(partida.Veu("canvasTF"));
+		partida.Fer("type nomTF Nemo", "cambiarNom", "wait 1");
+		Assert.False(partida.Veu("canvasTF"));
+		Assert.Equal("Nemo", partida.Text("labelNom"));
+
+		new Partida(partida.Prefs);
+		Assert.Equal("Nemo", Dades.arrayPeixos[0].nom);
+	}
+
+	[Fact]
+	public void VendreElDarrerPeixBuidaElTancIPagaElSeuValor()
+	{
+		var partida = new Partida();
+		ComprarPeix(partida, 0);
+		partida.Fer("mostrarInventari");
+		Assert.Equal("20", partida.Text("labelValorActual"));
+		partida.Fer("sell", "wait 1");
+		Assert.Empty(partida.Tanc("peix"));
+		Assert.Equal("520", partida.Text("labelDiners"));
+		Assert.Equal("0/10", partida.Text("labelNumPeixos"));
+		Assert.Equal(0, Entorn.Magatzem.peixos.Count(p => p.idUser == Dades.idUser));
+	}
+}
