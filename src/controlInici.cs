@@ -526,7 +526,11 @@ public void posicionarEnfora() {
 	}
 public void borrarInstancia() {
 	soTancar.Play ();
+		if (controlInventari == 1) {
+			instancia.GetComponent<Transform> ().position = copiaPosicio;
+		} else {
 		Destroy (instancia);
+		}
 		canvasPosicionar.SetActive (false);
 		canvasComprar.SetActive (true);
 	}
@@ -534,6 +538,15 @@ public void borrarInstancia() {
 		string x = instancia.GetComponent<Transform> ().position.x.ToString ();
 		string y = instancia.GetComponent<Transform> ().position.y.ToString ();
 		string z = instancia.GetComponent<Transform> ().position.z.ToString ();
+		if (controlInventari == 1) {
+			WWWForm form2 = new WWWForm ();
+			form2.AddField ("idCoral", idCoral);
+			form2.AddField ("x",x);
+			form2.AddField ("y",y);
+			form2.AddField ("z",z);
+			StartCoroutine (enviar34 (new WWW (Dades.url + "/fish/moureCoral.php", form2)));
+			return;
+		}
 		soObrir.Play ();
 		canvasPosicionar.SetActive (false);
 		canvasComprar.SetActive (true);

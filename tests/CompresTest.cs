@@ -138,3 +138,25 @@ public class CompresTest
 		Assert.Equal(0, Entorn.Magatzem.peixos.Count(p => p.idUser == Dades.idUser));
 	}
 }
+
+public class MoureCoralTest
+{
+	[Fact]
+	public void UnCoralPropiMogutEsQuedaOnEsDeixaIRenunciarElTornaAlSeuLloc()
+	{
+		var partida = new Partida();
+		partida.Fer("mostrarObjecte", "goComprarPeix", "wait 1", "mostrarObjecte", "botoCorals", "goComprarPeix", "wait 0.1", "goGuardarPosicio", "wait 1");
+		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "posicionarDreta", "posicionarDreta", "goGuardarPosicio", "wait 1");
+		GameObject coral = Assert.Single(partida.Tanc("coral"));
+		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
+		Assert.False(partida.Veu("canvasComprar"));
+		Assert.Equal(-5, Assert.Single(Entorn.Magatzem.corals, c => c.idUser == Dades.idUser).z);
+
+		partida.Fer("mostrarObjecte", "botoPeixos", "goComprarPeix", "wait 1");
+		coral = Assert.Single(partida.Tanc("coral"));
+		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
+		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "posicionarAmunt", "borrarInstancia", "wait 0.1");
+		Assert.True(coral);
+		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
+	}
+}
