@@ -1338,9 +1338,12 @@ fiControlarPeix ();
 				}  else if(codiClient == 7){
 				labelNick.text = string.Empty;
 				labelNom2.text = nomm;
+				Dades.nick = nomm;
 				} else if(codiClient == 8){
 				labelEmail.text = string.Empty;
 				labelEmail2.text = emil;
+				Dades.email = emil;
+				PlayerPrefs.SetString("email",Dades.email);
 				}
 				antirrebot = 0;
 			} else {
