@@ -271,11 +271,11 @@ void FixedUpdate(){
 			peixosPosats [indexCam].GetComponent<Transform> ().Rotate (new Vector3 (0f, -1f, 0f));
 		}
 		if (baixar) {
-			Vector3 dalt = (-transform.up * 0.5f) + (transform.forward * 4);
+			Vector3 dalt = (-peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
 			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = dalt;
 		}
 		if (pujar) {
-			Vector3 dalt = (transform.up * 0.5f) + (transform.forward * 4);
+			Vector3 dalt = (peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
 			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = dalt;
 		}
 	if (!PlayerPrefs.HasKey ("soTret")) {
