@@ -90,23 +90,29 @@ public static class Ordres
 		Image imatge = objecte.GetComponent<Image>();
 		AudioSource so = objecte.GetComponent<AudioSource>();
 		Renderer renderer = objecte.GetComponentInChildren<Renderer>();
+		string linia = null;
 		if (objecte.GetComponent<Rigidbody>() != null)
 		{
-			pantalla.Append(sagnat + objecte.name + " " + objecte.transform.position + (renderer != null ? " " + renderer.material.color : string.Empty) + "\n");
+			linia = objecte.name + " " + objecte.transform.position + (renderer != null ? " " + renderer.material.color : string.Empty);
 		}
 		else if (so != null)
 		{
-			pantalla.Append(sagnat + objecte.name + (so.isPlaying ? " (playing)" : " (stopped)") + "\n");
+			linia = objecte.name + (so.isPlaying ? " (playing)" : " (stopped)");
 		}
 		else if (text != null || entrada != null || imatge != null || Escena.Interficie.Contains(objecte))
 		{
-			pantalla.Append(sagnat + objecte.name + (text != null ? ": \"" + text.text + "\"" : string.Empty) + (entrada != null ? " [" + entrada.text + "]" : string.Empty) + (imatge != null ? " <" + imatge.sprite + ">" : string.Empty) + "\n");
+			linia = objecte.name + (text != null ? ": \"" + text.text + "\"" : string.Empty) + (entrada != null ? " [" + entrada.text + "]" : string.Empty) + (imatge != null ? " <" + imatge.sprite + ">" : string.Empty);
+		}
+		if (linia != null)
+		{
+			pantalla.Append(sagnat + linia + "\n");
+			sagnat += "  ";
 		}
 		foreach (GameObject fill in objectes)
 		{
 			if (fill.transform.parent == objecte.transform)
 			{
-				Mostrar(pantalla, fill, objectes, sagnat + "  ");
+				Mostrar(pantalla, fill, objectes, sagnat);
 			}
 		}
 	}
