@@ -4,19 +4,6 @@ using Xunit;
 
 public class CompresTest
 {
-	/// <summary>
-	/// Opens the shop on the fish tab, goes to that fish and buys it.
-	/// </summary>
-	static void ComprarPeix(Partida partida, int index)
-	{
-		partida.Fer("mostrarObjecte", "botoPeixos");
-		for (int i = 0; i < index; i++)
-		{
-			partida.Fer("sumarIndex");
-		}
-		partida.Fer("goComprarPeix", "wait 1");
-	}
-
 	static Color Color(GameObject objecte)
 	{
 		return objecte.GetComponentInChildren<Renderer>().material.color;
@@ -26,8 +13,8 @@ public class CompresTest
 	public void DosPeixosCompratsNedenAlTanc()
 	{
 		var partida = new Partida();
-		ComprarPeix(partida, 0);
-		ComprarPeix(partida, 1);
+		partida.ComprarPeix(0);
+		partida.ComprarPeix(1);
 		Assert.Equal("2/10", partida.Text("labelNumPeixos"));
 		Assert.False(partida.Veu("canvasComprar"));
 		GameObject peix = Assert.Single(partida.Tanc("peix2("));
@@ -41,17 +28,17 @@ public class CompresTest
 	public void LaCompraDemanaDinersILloc()
 	{
 		var partida = new Partida();
-		ComprarPeix(partida, 23);
+		partida.ComprarPeix(23);
 		Assert.Equal("Not enough money", partida.Text("labelAlerta"));
 		Assert.Empty(partida.Tanc("peix"));
 		partida.Fer("ocultarAlerta");
 		for (int i = 0; i < 10; i++)
 		{
-			ComprarPeix(partida, 0);
+			partida.ComprarPeix(0);
 		}
 		Assert.Equal("10/10", partida.Text("labelNumPeixos"));
 		Assert.False(partida.Veu("alerta"));
-		ComprarPeix(partida, 0);
+		partida.ComprarPeix(0);
 		Assert.Equal("Aquarium is at full capacity", partida.Text("labelAlerta"));
 		Assert.Equal(10, partida.Tanc("peix").Length);
 	}
@@ -84,8 +71,8 @@ public class CompresTest
 		var partida = new Partida();
 		partida.Fer("mostrarInventari");
 		Assert.Equal("No fishes available", partida.Text("labelAlerta"));
-		ComprarPeix(partida, 0);
-		ComprarPeix(partida, 1);
+		partida.ComprarPeix(0);
+		partida.ComprarPeix(1);
 		partida.Fer("mostrarInventari", "sumarIndex");
 		GameObject[] peixos = partida.Tanc("peix");
 		Assert.Equal(UnityEngine.Color.white, Color(peixos[0]));
@@ -113,7 +100,7 @@ public class CompresTest
 	public void UnPeixReanomenatGuardaElNom()
 	{
 		var partida = new Partida();
-		ComprarPeix(partida, 0);
+		partida.ComprarPeix(0);
 		partida.Fer("mostrarInventari", "mosrtarTF", "type nomTF", "cambiarNom", "wait 1");
 		Assert.True(partida.Veu("canvasTF"));
 		partida.Fer("type nomTF Nemo", "cambiarNom", "wait 1");
@@ -128,7 +115,7 @@ public class CompresTest
 	public void VendreElDarrerPeixBuidaElTancIPagaElSeuValor()
 	{
 		var partida = new Partida();
-		ComprarPeix(partida, 0);
+		partida.ComprarPeix(0);
 		partida.Fer("mostrarInventari");
 		Assert.Equal("20", partida.Text("labelValorActual"));
 		partida.Fer("sell", "wait 1");
@@ -145,14 +132,15 @@ public class MoureCoralTest
 	public void UnCoralPropiMogutEsQuedaOnEsDeixaIRenunciarElTornaAlSeuLloc()
 	{
 		var partida = new Partida();
-		partida.Fer("mostrarObjecte", "goComprarPeix", "wait 1", "mostrarObjecte", "botoCorals", "goComprarPeix", "wait 0.1", "goGuardarPosicio", "wait 1");
+		partida.ComprarPeix(0);
+		partida.Fer("mostrarObjecte", "botoCorals", "goComprarPeix", "wait 0.1", "goGuardarPosicio", "wait 1");
 		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "posicionarDreta", "posicionarDreta", "goGuardarPosicio", "wait 1");
 		GameObject coral = Assert.Single(partida.Tanc("coral"));
 		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
 		Assert.False(partida.Veu("canvasComprar"));
 		Assert.Equal(-5, Assert.Single(Entorn.Magatzem.corals, c => c.idUser == Dades.idUser).z);
 
-		partida.Fer("mostrarObjecte", "botoPeixos", "goComprarPeix", "wait 1");
+		partida.ComprarPeix(0);
 		coral = Assert.Single(partida.Tanc("coral"));
 		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
 		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "posicionarAmunt", "borrarInstancia", "wait 0.1");

@@ -8,7 +8,8 @@ public class CuraTest
 	public void CuidarElTancPagaPujaDeNivellIElsPeixosEsMengenElMenjar()
 	{
 		var partida = new Partida();
-		partida.Fer("mostrarObjecte", "goComprarPeix", "wait 1", "mostrarObjecte", "sumarIndex", "goComprarPeix", "wait 1");
+		partida.ComprarPeix(0);
+		partida.ComprarPeix(1);
 		partida.Esperar(0.1f);
 		Assert.Equal("caraTrista", partida.Imatge("cara"));
 		partida.Fer("treureTemp", "wait 1.1");

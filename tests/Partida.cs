@@ -61,6 +61,19 @@ public class Partida
 	}
 
 	/// <summary>
+	/// Opens the shop on the fish tab, goes to that fish and buys it.
+	/// </summary>
+	public void ComprarPeix(int index)
+	{
+		Fer("mostrarObjecte", "botoPeixos");
+		for (int i = 0; i < index; i++)
+		{
+			Fer("sumarIndex");
+		}
+		Fer("goComprarPeix", "wait 1");
+	}
+
+	/// <summary>
 	/// Lets game time pass; each request is answered before the next frame.
 	/// </summary>
 	public void Esperar(float segons)

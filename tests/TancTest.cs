@@ -8,7 +8,8 @@ public class TancTest
 	static Partida AmbDosPeixos()
 	{
 		var partida = new Partida();
-		partida.Fer("mostrarObjecte", "goComprarPeix", "wait 1", "mostrarObjecte", "sumarIndex", "goComprarPeix", "wait 1");
+		partida.ComprarPeix(0);
+		partida.ComprarPeix(1);
 		return partida;
 	}
 
@@ -98,7 +99,7 @@ public class TancTest
 		Assert.True(partida.Veu("alerta"));
 		partida.Fer("ocultarAlerta");
 		Assert.False(partida.Veu("alerta"));
-		partida.Fer("mostrarObjecte", "goComprarPeix", "wait 1");
+		partida.ComprarPeix(0);
 		GameObject bombolla = partida.Tanc("bombolla")[0];
 		GameObject peix = Peix(partida, 0);
 		float baix = float.MaxValue, alt = float.MinValue;
