@@ -89,7 +89,7 @@ namespace SimpleJSON
 			}
 		}
 
-		public double AsDouble
+		double AsDouble
 		{
 			get
 			{

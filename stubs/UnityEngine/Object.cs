@@ -139,11 +139,6 @@ namespace UnityEngine
 			get { return this; }
 		}
 
-		public bool activeSelf
-		{
-			get { return actiu; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get { return actiu && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
