@@ -143,7 +143,6 @@ public static class Escena
 		}
 		var objecte = new GameObject(nom);
 		perNom[nom] = objecte;
-		Interficie.Add(objecte);
 		if (nom == "spawnerMenja")
 		{
 			objecte.transform.position = new Vector3(10, 5, -10);
@@ -151,9 +150,9 @@ public static class Escena
 			menjar.tag = "menjar";
 			menjar.AddComponent<MeshRenderer>();
 			objecte.AddComponent<spawnerMenjar>().menjar = menjar;
-			Interficie.Remove(objecte);
 			return objecte;
 		}
+		Interficie.Add(objecte);
 		if (tipus == typeof(Text) || (" " + ambText + " ").Contains(" " + nom + " "))
 		{
 			return tipus == typeof(GameObject) ? Amb<Text>(objecte) : objecte.AddComponent<Text>();
