@@ -2,6 +2,7 @@
 // TEXT" types into a field, "wait SECONDS" lets game time pass, "screen" prints what the screen
 // shows, "quit" ends the game.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
@@ -25,7 +26,7 @@ public static class Ordres
 			case "wait":
 				return float.Parse(parts[1], CultureInfo.InvariantCulture);
 			case "screen":
-				Console.Write(Pantalla());
+				Console.Write(Pantalla(joc));
 				return 0;
 			case "quit":
 				Application.Acabat = true;
@@ -67,23 +68,24 @@ public static class Ordres
 
 	/// <summary>
 	/// Each active object a player would see: the UI with its text or sprite, the sounds playing,
-	/// the tank's objects with their place and colour.
+	/// the tank's objects with their place and colour; each camera and each fish with where it faces.
 	/// </summary>
-	public static string Pantalla()
+	public static string Pantalla(controlInici joc)
 	{
 		var pantalla = new StringBuilder("--- screen\n");
 		GameObject[] objectes = UnityEngine.Object.FindObjectsOfType<GameObject>();
+		var cameres = new HashSet<GameObject> { joc.cam, joc.cam2, joc.cam3, joc.cam4, joc.cam5 };
 		foreach (GameObject objecte in objectes)
 		{
 			if (objecte.transform.parent == null)
 			{
-				Mostrar(pantalla, objecte, objectes, string.Empty);
+				Mostrar(pantalla, objecte, objectes, cameres, string.Empty);
 			}
 		}
 		return pantalla.Append("---\n").ToString();
 	}
 
-	static void Mostrar(StringBuilder pantalla, GameObject objecte, GameObject[] objectes, string sagnat)
+	static void Mostrar(StringBuilder pantalla, GameObject objecte, GameObject[] objectes, HashSet<GameObject> cameres, string sagnat)
 	{
 		Text text = objecte.GetComponent<Text>();
 		InputField entrada = objecte.GetComponent<InputField>();
@@ -103,6 +105,10 @@ public static class Ordres
 		{
 			linia = objecte.name + (text != null ? ": \"" + text.text + "\"" : string.Empty) + (entrada != null ? " [" + entrada.text + "]" : string.Empty) + (imatge != null ? " <" + imatge.sprite + ">" : string.Empty);
 		}
+		if (linia != null && (cameres.Contains(objecte) || objecte.GetComponent<mourePeixos>() != null))
+		{
+			linia += " facing " + objecte.transform.forward;
+		}
 		if (linia != null)
 		{
 			pantalla.Append(sagnat + linia + "\n");
@@ -112,7 +118,7 @@ public static class Ordres
 		{
 			if (fill.transform.parent == objecte.transform)
 			{
-				Mostrar(pantalla, fill, objectes, sagnat);
+				Mostrar(pantalla, fill, objectes, cameres, sagnat);
 			}
 		}
 	}
