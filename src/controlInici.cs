@@ -1069,6 +1069,8 @@ StartCoroutine (login (w));
 	}
 	private void posarPeixos() {	
 	float scalar = 0;
+	v=-7;
+	v2=-5;
 	if (contadorPeixos == 0) {
 	mostrarAlerta("You do not have any Fish yet ! Buy one at the Shop");
 	return;

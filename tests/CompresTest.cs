@@ -13,8 +13,12 @@ public class CompresTest
 	public void DosPeixosCompratsNedenAlTanc()
 	{
 		var partida = new Partida();
-		partida.ComprarPeix(0);
-		partida.ComprarPeix(1);
+		var posats = (GameObject[])partida.Camp("peixosPosats");
+		partida.Fer("mostrarObjecte", "botoPeixos", "goComprarPeix", "wait 0.02");
+		Vector3 inici = posats[0].transform.position;
+		partida.Fer("wait 1", "mostrarObjecte", "botoPeixos", "sumarIndex", "goComprarPeix", "wait 0.02");
+		Assert.Equal(inici, posats[0].transform.position);
+		partida.Esperar(1);
 		Assert.Equal("2/10", partida.Text("labelNumPeixos"));
 		Assert.False(partida.Veu("canvasComprar"));
 		GameObject peix = Assert.Single(partida.Tanc("peix2("));
