@@ -1614,10 +1614,10 @@ public void OnPointerDown4(){
 		rodar2 = false;
 	}
 	public void goRodar1(){
-	peixosPosats[0].GetComponent<Transform>().Rotate(new Vector3(0f, 15f, 0f));
+	peixosPosats[indexCam].GetComponent<Transform>().Rotate(new Vector3(0f, 15f, 0f));
 	}
 	public void goRodar2(){
-	peixosPosats[0].GetComponent<Transform>().Rotate(new Vector3(0f, -15f, 0f));
+	peixosPosats[indexCam].GetComponent<Transform>().Rotate(new Vector3(0f, -15f, 0f));
 	}
 	public void obrirComrarCoinsWeb(){
 		soObrir.Play ();

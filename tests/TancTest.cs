@@ -52,14 +52,20 @@ public class TancTest
 		Assert.InRange(velocitat.z, -0.1f, 0.1f);
 		partida.Fer("OnPointerUp", "OnPointerDown2", "wait 0.1", "OnPointerUp2");
 		Assert.InRange(peix.GetComponent<Rigidbody>().velocity.y, -0.6f, -0.4f);
-		partida.Fer("goRodar1");
-		Assert.InRange(peix.transform.forward.z, -0.3f, -0.2f);
 
 		partida.Fer("canviarCam");
 		Assert.False(peix.GetComponent<mourePeixos>().auto);
-		Assert.True(Peix(partida, 1).GetComponent<mourePeixos>().auto);
+		GameObject segon = Peix(partida, 1);
+		Assert.True(segon.GetComponent<mourePeixos>().auto);
+		Vector3 primer = peix.transform.forward;
+		segon.transform.rotation = Quaternion.identity;
+		partida.Fer("goRodar1");
+		Assert.InRange(segon.transform.forward.x, 0.25f, 0.27f);
+		Assert.Equal(primer, peix.transform.forward);
+		partida.Fer("goRodar2");
+		Assert.InRange(segon.transform.forward.z, 0.99f, 1f);
 		partida.Fer("fiControlarPeix");
-		Assert.False(Peix(partida, 1).GetComponent<mourePeixos>().auto);
+		Assert.False(segon.GetComponent<mourePeixos>().auto);
 		Assert.False(partida.Veu("canvasControlarPeix"));
 	}
 
