@@ -150,5 +150,9 @@ public class MoureCoralTest
 		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "posicionarAmunt", "borrarInstancia", "wait 0.1");
 		Assert.True(coral);
 		Assert.Equal(new Vector3(-5, -2, -5), coral.transform.position);
+
+		partida = new Partida(partida.Prefs);
+		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "wait 0.1");
+		Assert.Equal(Color.white, Assert.Single(partida.Tanc("coral")).GetComponentInChildren<Renderer>().material.color);
 	}
 }
