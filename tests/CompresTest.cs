@@ -4,7 +4,7 @@ using Xunit;
 
 public class CompresTest
 {
-	static Color Color(GameObject objecte)
+	internal static Color Color(GameObject objecte)
 	{
 		return objecte.GetComponentInChildren<Renderer>().material.color;
 	}
@@ -153,6 +153,6 @@ public class MoureCoralTest
 
 		partida = new Partida(partida.Prefs);
 		partida.Fer("mostrarInventari", "botoCorals", "posicionar2", "wait 0.1");
-		Assert.Equal(Color.white, Assert.Single(partida.Tanc("coral")).GetComponentInChildren<Renderer>().material.color);
+		Assert.Equal(Color.white, CompresTest.Color(Assert.Single(partida.Tanc("coral"))));
 	}
 }
