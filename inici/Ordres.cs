@@ -105,12 +105,12 @@ public static class Ordres
 		{
 			linia = objecte.name + (text != null ? ": \"" + text.text + "\"" : string.Empty) + (entrada != null ? " [" + entrada.text + "]" : string.Empty) + (imatge != null ? " <" + imatge.sprite + ">" : string.Empty);
 		}
-		if (linia != null && (cameres.Contains(objecte) || objecte.GetComponent<mourePeixos>() != null))
-		{
-			linia += " facing " + objecte.transform.forward;
-		}
 		if (linia != null)
 		{
+			if (cameres.Contains(objecte) || objecte.GetComponent<mourePeixos>() != null)
+			{
+				linia += " facing " + objecte.transform.forward;
+			}
 			pantalla.Append(sagnat + linia + "\n");
 			sagnat += "  ";
 		}
