@@ -44,9 +44,9 @@ public class mourePeixos : MonoBehaviour
         {
             if (!(parar == 1))
             {
-                // An axis speed of exactly zero is taken as blocked, so the fish turns 45 degrees,
-                // dives and clears the flags after two seconds.
-                if (rb.velocity.y == 0 || rb.velocity.x == 0 || rb.velocity.z == 0)
+                // A speed of exactly zero on every axis is taken as blocked, so the fish turns 45
+                // degrees, dives and clears the flags after two seconds.
+                if (rb.velocity.y == 0 && rb.velocity.x == 0 && rb.velocity.z == 0)
                 {
 
                     this.GetComponent<Transform>().Rotate(new Vector3(0, 45, 0));
@@ -273,5 +273,7 @@ public class mourePeixos : MonoBehaviour
     void treureExtra1()
     {
         extra1 = 0;
+        contador = 0;
+        this.GetComponent<Transform>().rotation = Quaternion.identity;
     }
 }

@@ -116,6 +116,10 @@ public class TancTest
 			alt = Math.Max(alt, peix.transform.position.y);
 		}
 		Assert.True(alt - baix > 1);
+		Vector3 cap = peix.transform.forward;
+		peix.GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 1);
+		partida.Esperar(0.02f);
+		Assert.Equal(cap, peix.transform.forward);
 		Assert.False(bombolla);
 		Assert.True(bombolla.transform.position.y > 14);
 		Assert.NotEmpty(partida.Tanc("bombolla"));
