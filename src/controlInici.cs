@@ -212,8 +212,8 @@ public GameObject[] corals = new GameObject[10];
 	int posicionarYaComrat;
 	int indexCam;
 void Start() {
-botoExtra1.SetActive (true);
-botoExtra2.SetActive (true);
+botoExtra1.SetActive (false);
+botoExtra2.SetActive (false);
 
 	if (PlayerPrefs.HasKey ("extras")) {
 				botoExtra1.SetActive (true);
@@ -258,7 +258,7 @@ StartCoroutine (login (w));
  
 void FixedUpdate(){
 	if (yaAnunci && addPlayejat == 0 && !PlayerPrefs.HasKey ("ads")) {
-			botoAds.GetComponent<Image> ().sprite = vist;
+			botoAds.GetComponent<Image> ().sprite = ics;
 			if (Advertisement.IsReady (null)) {
 				playAdd ();
 				addPlayejat = 1;
@@ -361,7 +361,7 @@ public void OnPointerUp9(){
 						peixosPosats [indexInventari].GetComponent<Transform> ().GetComponentInChildren<SkinnedMeshRenderer> ().material.SetColor ("_Color", Color.white);
 						}
 				} else {
-					if (contadorCorals != 0) {
+					if (contadorCorals != 0 && Dades.arrayCorals [indexInventari].actiu !=0) {
 					if (Dades.arrayCorals [indexInventari].codiCoral == 9) {
 						coralsPosats [indexInventari].GetComponent<Transform> ().GetComponentInChildren<SkinnedMeshRenderer> ().material.SetColor ("_Color", Color.white);
 					} else {
@@ -535,9 +535,9 @@ public void borrarInstancia() {
 		canvasComprar.SetActive (true);
 	}
 	public void goGuardarPosicio(){
-		string x = instancia.GetComponent<Transform> ().position.x.ToString ();
-		string y = instancia.GetComponent<Transform> ().position.y.ToString ();
-		string z = instancia.GetComponent<Transform> ().position.z.ToString ();
+		string x = instancia.GetComponent<Transform> ().position.x.ToString (System.Globalization.CultureInfo.InvariantCulture);
+		string y = instancia.GetComponent<Transform> ().position.y.ToString (System.Globalization.CultureInfo.InvariantCulture);
+		string z = instancia.GetComponent<Transform> ().position.z.ToString (System.Globalization.CultureInfo.InvariantCulture);
 		if (controlInventari == 1) {
 			WWWForm form2 = new WWWForm ();
 			form2.AddField ("idCoral", idCoral);
@@ -612,10 +612,12 @@ IEnumerator enviar35(WWW w2){
 				return;
 			}
 			botoPosicionar.SetActive (false);
+			if (control == 2 && Dades.arrayCorals [indexInventari].actiu !=0) {
 			if (Dades.arrayCorals [indexInventari].codiCoral == 9) {
 				coralsPosats [indexInventari].GetComponent<Transform> ().GetComponentInChildren<SkinnedMeshRenderer> ().material.SetColor ("_Color", Color.white);
 			} else {
 				coralsPosats [indexInventari].GetComponent<Transform> ().GetComponentInChildren<MeshRenderer> ().material.SetColor ("_Color", Color.white);
+			}
 			}
 			indexInventari = 0;
 			peixosPosats [indexInventari].GetComponent<Transform> ().GetComponentInChildren<SkinnedMeshRenderer> ().material.SetColor ("_Color", Color.red);
@@ -878,7 +880,7 @@ IEnumerator enviar35(WWW w2){
 		} else if (val >=tempDeMort) {
 			return 0;
 		}
-		return 3;
+		return 0;
 	}
 	public void mostrarInventari() {
 		soObrir.Play ();
@@ -1065,6 +1067,13 @@ StartCoroutine (login (w));
 			}
 		} else {
 		Debug.Log(w.error);
+		canvasWait.SetActive (false);
+		antirrebot = 0;
+		if (sold == 1) {
+			sold = 0;
+			posarPeixos ();
+			posarCorals ();
+		}
 		}
 	}
 	private void posarPeixos() {	
@@ -1086,6 +1095,9 @@ StartCoroutine (login (w));
 				scalar = 3 * (1+(Dades.arrayPeixos [i].edad/50f));
 			}
 			peixosPosats [i].transform.localScale = new Vector3(scalar,scalar,scalar);
+	}
+	if (indexCam >= contadorPeixos) {
+		indexCam = 0;
 	}
 	cam.GetComponent<Transform> ().parent = peixosPosats[indexCam].GetComponent<Transform> ();
 	cam.GetComponent<Transform>().position = peixosPosats[indexCam].GetComponent<Transform> ().position + new Vector3(0,5,-15);
@@ -1252,6 +1264,7 @@ fiControlarPeix ();
 		}
 }
 	IEnumerator client(WWW w){
+		int codiClient = this.codiClient;
 		yield return w;
 		if (w.error == null) {
 			Debug.Log(w.text);
@@ -1353,6 +1366,8 @@ fiControlarPeix ();
 			}
 		} else {
 		Debug.Log(w.error);
+		canvasWait.SetActive (false);
+		antirrebot = 0;
 		}
 	}
 	public void donarMenjarSol(){

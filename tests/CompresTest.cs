@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -36,7 +37,14 @@ public class CompresTest
 		Assert.Equal("Not enough money", partida.Text("labelAlerta"));
 		Assert.Empty(partida.Tanc("peix"));
 		partida.Fer("ocultarAlerta");
-		for (int i = 0; i < 10; i++)
+		partida.ComprarPeix(0);
+		string url = Dades.url;
+		Dades.url += "/fora";
+		partida.ComprarPeix(0);
+		Dades.url = url;
+		Assert.Single(partida.Tanc("peix"));
+		Assert.False(partida.Veu("canvasWait"));
+		for (int i = 0; i < 9; i++)
 		{
 			partida.ComprarPeix(0);
 		}
@@ -59,7 +67,11 @@ public class CompresTest
 		Assert.Equal(UnityEngine.Color.red, Color(coral));
 		partida.Fer("posicionarEnfora", "posicionarDreta", "posicionarAmunt", "posicionarAvall", "posicionarEsquerre", "posicionarDreta", "wait 0.1");
 		Assert.Equal(UnityEngine.Color.white, Color(coral));
-		partida.Fer("goGuardarPosicio", "wait 1");
+		CultureInfo cultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("sv-SE");
+		partida.Fer("goGuardarPosicio");
+		CultureInfo.CurrentCulture = cultura;
+		partida.Fer("wait 1");
 		GameObject comprat = Assert.Single(partida.Tanc("coral4("));
 		Assert.Equal(new Vector3(-3, -2, -6), comprat.transform.position);
 		Assert.Equal("0/20", partida.Text("labelNumPeixos"));
@@ -83,12 +95,14 @@ public class CompresTest
 		Assert.Equal(UnityEngine.Color.red, Color(peixos[1]));
 		Assert.Equal(Dades.arrayPeixos[1].nom, partida.Text("labelNom"));
 		Assert.Equal("arrayGana[1]", partida.Imatge("labelTempsGana"));
-		Assert.Equal("arrayTemp[3]", partida.Imatge("labelTempsTemp"));
+		Assert.Equal("arrayTemp[0]", partida.Imatge("labelTempsTemp"));
 		Assert.Equal("arrayEdad[0]", partida.Imatge("labelTempsEdad"));
 		Assert.Equal("24 hrs to death", partida.Text("labelhoresGana"));
 		Assert.Equal("18 ºC - 30 hrs to death", partida.Text("labelhoresTemp"));
 		Assert.Equal("5 hrs Old", partida.Text("labelhoresEdad"));
 		Assert.Equal("30", partida.Text("labelValorActual"));
+		partida.Fer("botoPeixos");
+		Assert.Equal(Dades.arrayPeixos[0].nom, partida.Text("labelNom"));
 		partida.Fer("botoCorals");
 		Assert.Equal("You do not have any Coral yet! Buy one at Shop", partida.Text("labelAlerta"));
 
@@ -120,11 +134,15 @@ public class CompresTest
 	{
 		var partida = new Partida();
 		partida.ComprarPeix(0);
+		partida.ComprarPeix(0);
+		partida.Fer("controlarPeix", "canviarCam", "fiControlarPeix", "mostrarInventari", "sumarIndex", "sell", "wait 1");
+		GameObject peix = Assert.Single(partida.Tanc("peix"));
+		Assert.Equal(peix.transform, ((GameObject)partida.Camp("cam")).transform.parent);
 		partida.Fer("mostrarInventari");
 		Assert.Equal("20", partida.Text("labelValorActual"));
 		partida.Fer("sell", "wait 1");
 		Assert.Empty(partida.Tanc("peix"));
-		Assert.Equal("520", partida.Text("labelDiners"));
+		Assert.Equal("540", partida.Text("labelDiners"));
 		Assert.Equal("0/10", partida.Text("labelNumPeixos"));
 		Assert.Equal(0, Entorn.Magatzem.peixos.Count(p => p.idUser == Dades.idUser));
 	}

@@ -12,6 +12,11 @@ public class CuraTest
 		partida.ComprarPeix(1);
 		partida.Esperar(0.1f);
 		Assert.Equal("caraTrista", partida.Imatge("cara"));
+		string url = Dades.url;
+		Dades.url += "/fora";
+		partida.Fer("treureTemp", "wait 1");
+		Dades.url = url;
+		Assert.False(partida.Veu("canvasWait"));
 		partida.Fer("treureTemp", "wait 1.1");
 		Assert.Equal("510", partida.Text("labelDiners"));
 		Assert.Equal("1/3", partida.Text("labelPunts"));
