@@ -826,6 +826,7 @@ IEnumerator enviar35(WWW w2){
 				labelhoresCoral.text =  rip.ToString() + " hrs";
 				descripcioPeix.text = descripcioCorals [Dades.arrayCorals[indexInventari].codiCoral-1];
 				botoValorActual.SetActive (false);
+				butoSell.SetActive (false);
 			}
 		}
 	}

@@ -111,6 +111,7 @@ public class CompresTest
 		Assert.Equal("Coral 1", partida.Text("labelDescripcioCorals"));
 		Assert.Equal("5 hrs", partida.Text("labelhoresCoral"));
 		Assert.Equal("arrayRip[0]", partida.Imatge("labelEdadCoral"));
+		Assert.False(partida.Veu("butoSell"));
 		Assert.Equal(UnityEngine.Color.red, Color(partida.Tanc("coral1(")[0]));
 	}
 
