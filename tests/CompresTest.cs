@@ -38,10 +38,7 @@ public class CompresTest
 		Assert.Empty(partida.Tanc("peix"));
 		partida.Fer("ocultarAlerta");
 		partida.ComprarPeix(0);
-		string url = Dades.url;
-		Dades.url += "/fora";
-		partida.ComprarPeix(0);
-		Dades.url = url;
+		partida.SenseServidor(() => partida.ComprarPeix(0));
 		Assert.Single(partida.Tanc("peix"));
 		Assert.False(partida.Veu("canvasWait"));
 		for (int i = 0; i < 9; i++)

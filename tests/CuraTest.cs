@@ -12,10 +12,7 @@ public class CuraTest
 		partida.ComprarPeix(1);
 		partida.Esperar(0.1f);
 		Assert.Equal("caraTrista", partida.Imatge("cara"));
-		string url = Dades.url;
-		Dades.url += "/fora";
-		partida.Fer("treureTemp", "wait 1");
-		Dades.url = url;
+		partida.SenseServidor(() => partida.Fer("treureTemp", "wait 1"));
 		Assert.False(partida.Veu("canvasWait"));
 		partida.Fer("treureTemp", "wait 1.1");
 		Assert.Equal("510", partida.Text("labelDiners"));

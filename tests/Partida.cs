@@ -74,6 +74,17 @@ public class Partida
 	}
 
 	/// <summary>
+	/// Plays while the game's requests fail: the server stand-in answers 404 to a path it does not serve.
+	/// </summary>
+	public void SenseServidor(Action jugar)
+	{
+		string url = Dades.url;
+		Dades.url += "/fora";
+		jugar();
+		Dades.url = url;
+	}
+
+	/// <summary>
 	/// Lets game time pass; each request is answered before the next frame.
 	/// </summary>
 	public void Esperar(float segons)
