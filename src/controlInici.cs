@@ -86,7 +86,7 @@ public GameObject[] corals = new GameObject[10];
 	int indexPosat;
 	int controlServidors;
 	int controlCanvasNormal;
-	string nomX = string.Empty;
+	string nouNom = string.Empty;
 	public int[] preusPeixos = new int[24];
 	public int[] preusCorals = new int[10];
 	public int[] fsPeixos = new int[24];
@@ -116,11 +116,11 @@ public GameObject[] corals = new GameObject[10];
 	int controlSo;
 	int dine;
 	int xp;
-	string nomm = string.Empty;
+	string nouNick = string.Empty;
 	public Text labelNom;
 	public Text nomTF;
 	public GameObject canvasTF;
-	string emil = string.Empty;
+	string nouEmail = string.Empty;
 	GameObject[] allObjects;
 	public GameObject labelTempsTemp ;
 	public GameObject labelTempsEdad ;
@@ -131,8 +131,8 @@ public GameObject[] corals = new GameObject[10];
 	public Sprite[] arrayGana;
 	public Sprite[] arrayRip;
 	public Sprite[] arrayEdad;
-	float v=-7;
-	float v2=-5;
+	float zPeix=-7;
+	float xPeix=-5;
 	public GameObject labelEdadCoral;
 	public GameObject botoTempsEdad;
 	public GameObject textTempsEdad;
@@ -199,7 +199,7 @@ public GameObject[] corals = new GameObject[10];
 	bool pujar;
 	bool rodar1;
 	bool rodar2;
-	int ca;
+	int valorActual;
 	int promocio;
 	int addPlayejat;
 	bool yaAnunci;
@@ -271,12 +271,12 @@ void FixedUpdate(){
 			peixosPosats [indexCam].GetComponent<Transform> ().Rotate (new Vector3 (0f, -1f, 0f));
 		}
 		if (baixar) {
-			Vector3 dalt = (-peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
-			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = dalt;
+			Vector3 velocitat = (-peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
+			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = velocitat;
 		}
 		if (pujar) {
-			Vector3 dalt = (peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
-			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = dalt;
+			Vector3 velocitat = (peixosPosats [indexCam].transform.up * 0.5f) + (peixosPosats [indexCam].transform.forward * 4);
+			peixosPosats [indexCam].GetComponent<Rigidbody> ().velocity = velocitat;
 		}
 	if (!PlayerPrefs.HasKey ("soTret")) {
 			if (PlayerPrefs.HasKey ("so")) {
@@ -440,13 +440,13 @@ if (contadorPeixos == 0) {
 						mostrarAlerta ("No fishes available");
 						return;
 				}
-	int huh = 0;
+	int enMoviment = 0;
 		for(int i = 0; i <contadorPeixos;i++){
 			if (peixosPosats [i].GetComponent<mourePeixos> ().extra1 == 1) {
-				huh = 1;
+				enMoviment = 1;
 			}
 		}
-		if (huh == 1) {
+		if (enMoviment == 1) {
 			mostrarAlerta ("Fishes are moving, wait until they stop");
 			return;
 		}
@@ -544,7 +544,7 @@ public void borrarInstancia() {
 			form2.AddField ("x",x);
 			form2.AddField ("y",y);
 			form2.AddField ("z",z);
-			StartCoroutine (enviar34 (new WWW (Dades.url + "/fish/moureCoral.php", form2)));
+			StartCoroutine (moureCoral (new WWW (Dades.url + "/fish/moureCoral.php", form2)));
 			return;
 		}
 		soObrir.Play ();
@@ -579,7 +579,7 @@ public void borrarInstancia() {
 		WWW w = new WWW (Dades.url + "/fish/comprarCoral.php", form);
 		StartCoroutine (login(w));
 	}
-IEnumerator enviar34(WWW w2){
+IEnumerator moureCoral(WWW w2){
 		yield return w2;
 		if (w2.error == null) {
 		Debug.Log(w2.text);
@@ -791,24 +791,24 @@ IEnumerator enviar35(WWW w2){
 				if(finalEdad>=100){
 				finalEdad = 100;	
 				}
-				ca = (finalEdad * Dades.arrayPeixos[indexInventari].reval * preusPeixos[Dades.arrayPeixos[indexInventari].codiPeix-1] / 100);
+				valorActual = (finalEdad * Dades.arrayPeixos[indexInventari].reval * preusPeixos[Dades.arrayPeixos[indexInventari].codiPeix-1] / 100);
 				labelTempsGana.GetComponent<Image>().sprite = arrayGana[decodeGana(Dades.arrayPeixos[indexInventari].gana)];
 				labelTempsTemp.GetComponent<Image>().sprite = arrayTemp[decode(Dades.temp,Dades.arrayPeixos[indexInventari].tempDeMort)];
-				labelValorActual.text = ca.ToString();
+				labelValorActual.text = valorActual.ToString();
 				labelNom.text = Dades.arrayPeixos[indexInventari].nom;
-				float validatorHoras = Dades.arrayPeixos[indexInventari].gana / Dades.arrayPeixos[indexInventari].ganaHora;
+				float hores = Dades.arrayPeixos[indexInventari].gana / Dades.arrayPeixos[indexInventari].ganaHora;
 				if(Dades.arrayPeixos[indexInventari].gana ==200){
 				labelhoresGana.text = "No hungry - Ok";
 				}else{
-				labelhoresGana.text = validatorHoras.ToString() + " hrs to death";
+				labelhoresGana.text = hores.ToString() + " hrs to death";
 				}
-				validatorHoras = Dades.arrayPeixos[indexInventari].temp / Dades.arrayPeixos[indexInventari].tempHora;
-				string wf;
-				wf = Dades.temp.ToString() + " ºC - " + validatorHoras.ToString() + " hrs to death";
+				hores = Dades.arrayPeixos[indexInventari].temp / Dades.arrayPeixos[indexInventari].tempHora;
+				string textTemp;
+				textTemp = Dades.temp.ToString() + " ºC - " + hores.ToString() + " hrs to death";
 				if(Dades.temp >= Dades.arrayPeixos[indexInventari].tempDeMort){
-				wf = Dades.temp.ToString() + " ºC - Ok";
+				textTemp = Dades.temp.ToString() + " ºC - Ok";
 				}
-				labelhoresTemp.text = wf;
+				labelhoresTemp.text = textTemp;
 				labelTempsEdad.GetComponent<Image>().sprite = arrayEdad[decodeEdad(Dades.arrayPeixos[indexInventari].edad)];
 				float validatorEdad = Dades.arrayPeixos[indexInventari].edad / Dades.arrayPeixos[indexInventari].edadHora;
 				labelhoresEdad.text = validatorEdad.ToString() + " hrs Old";
@@ -1013,13 +1013,13 @@ StartCoroutine (login (w));
 				Dades.capacitat = N["dades"][0]["capacitat"].AsInt;
 				Dades.punts = N["dades"][0]["punts"].AsInt;
 				Dades.brut = N["dades"][0]["bruticia"].AsInt;
-				int coralsInvalidos = 0;
+				int coralsCapacitat = 0;
 				for(int i=0;i<contadorCorals;i++){
 				if(Dades.arrayCorals[i].codiCoral == 4){
-				coralsInvalidos++;
+				coralsCapacitat++;
 				}
 				}
-				Dades.capacitat = 10 + coralsInvalidos * 10;
+				Dades.capacitat = 10 + coralsCapacitat * 10;
 				PlayerPrefs.SetString("email",Dades.email);
 				PlayerPrefs.SetString("url",Dades.url);
 				canvasWait.SetActive (false);
@@ -1079,16 +1079,16 @@ StartCoroutine (login (w));
 	}
 	private void posarPeixos() {	
 	float scalar = 0;
-	v=-7;
-	v2=-5;
+	zPeix=-7;
+	xPeix=-5;
 	if (contadorPeixos == 0) {
 	mostrarAlerta("You do not have any Fish yet ! Buy one at the Shop");
 	return;
 	}
 		for (int i = 0; i < contadorPeixos; i++) {
-			v++;
-			v2++;
-			peixosPosats [i] = Instantiate (peixos [Dades.arrayPeixos [i].codiPeix - 1], new Vector3 (v2, 0, v), Quaternion.identity) as GameObject;
+			zPeix++;
+			xPeix++;
+			peixosPosats [i] = Instantiate (peixos [Dades.arrayPeixos [i].codiPeix - 1], new Vector3 (xPeix, 0, zPeix), Quaternion.identity) as GameObject;
 			int edad = Dades.arrayPeixos[i].edad;
 			if(edad > 100){
 			scalar = 9;
@@ -1137,8 +1137,8 @@ fiControlarPeix ();
 		}
 		for (int i = 0; i < contadorCorals; i++) {
 		coralsActius++;
-		Vector3 pocisio = new Vector3 (Dades.arrayCorals[i].x,Dades.arrayCorals[i].y,Dades.arrayCorals[i].z);
-		coralsPosats [i] = Instantiate (corals [Dades.arrayCorals [i].codiCoral- 1], pocisio, Quaternion.identity) as GameObject;
+		Vector3 posicio = new Vector3 (Dades.arrayCorals[i].x,Dades.arrayCorals[i].y,Dades.arrayCorals[i].z);
+		coralsPosats [i] = Instantiate (corals [Dades.arrayCorals [i].codiCoral- 1], posicio, Quaternion.identity) as GameObject;
 		if(Dades.arrayCorals[i].actiu == 0 ){
 			coralsPosats[i].SetActive(false);
 			}
@@ -1161,8 +1161,8 @@ fiControlarPeix ();
 				newServ.url = N["dades"][i]["url"];
 				newServ.ple = N["dades"][i]["ple"];
 				newServ.numPlayers = N["dades"][i]["numPlayers"].AsInt;
-				string g = N["dades"][i]["ple"];
-				if(indexPosat !=1 && g== "0"){
+				string ple = N["dades"][i]["ple"];
+				if(indexPosat !=1 && ple== "0"){
 					indexMon = i;
 					indexPosat = 1;
 				}
@@ -1353,12 +1353,12 @@ fiControlarPeix ();
 					canvasRanking.SetActive (true);
 				}  else if(codiClient == 7){
 				labelNick.text = string.Empty;
-				labelNom2.text = nomm;
-				Dades.nick = nomm;
+				labelNom2.text = nouNick;
+				Dades.nick = nouNick;
 				} else if(codiClient == 8){
 				labelEmail.text = string.Empty;
-				labelEmail2.text = emil;
-				Dades.email = emil;
+				labelEmail2.text = nouEmail;
+				Dades.email = nouEmail;
 				PlayerPrefs.SetString("email",Dades.email);
 				}
 				antirrebot = 0;
@@ -1431,14 +1431,14 @@ fiControlarPeix ();
 		canvasTF.SetActive (false);
 	}
 	public void cambiarNom(){
-				nomX = nomTF.text;
+				nouNom = nomTF.text;
 				codiClient = 4;
-				if(nomX==string.Empty){
+				if(nouNom==string.Empty){
 						return;
 				}
 				WWWForm form = new WWWForm ();
 				form.AddField ("idPeix", Dades.arrayPeixos [indexInventari].idPeix);
-				form.AddField ("nom",nomX);
+				form.AddField ("nom",nouNom);
 				WWW w = new WWW(Dades.url + "/fish/cambiarNom.php",form);
 				StartCoroutine(client(w));
 	}
@@ -1500,8 +1500,8 @@ fiControlarPeix ();
 		soTancar.Play ();
 		Application.Quit ();
 	}
-	public void mostrarPremi(string huh){
-		premi.text = huh;
+	public void mostrarPremi(string valor){
+		premi.text = valor;
 		canvasPremi.SetActive (true);
 	}
 	public void ocultarPremi(){
@@ -1528,7 +1528,7 @@ fiControlarPeix ();
 		WWWForm form = new WWWForm ();
 		form.AddField ("idPeix", Dades.arrayPeixos [indexInventari].idPeix);
 		form.AddField ("idUser", Dades.idUser);
-		form.AddField ("valor", ca.ToString());
+		form.AddField ("valor", valorActual.ToString());
 		WWW w = new WWW (Dades.url+"/fish/vendrePeix.php", form);
 		StartCoroutine (login (w));
 	}
@@ -1540,9 +1540,9 @@ fiControlarPeix ();
 	public void canviarNom(){
 		soObrir.Play ();
 		if (labelNick.text != string.Empty) {
-			nomm = labelNick.text;
+			nouNick = labelNick.text;
 			WWWForm form = new WWWForm ();
-			form.AddField ("nom", nomm);
+			form.AddField ("nom", nouNick);
 			form.AddField ("idUser", Dades.idUser);
 			WWW w = new WWW (Dades.url + "/fish/canviarNick.php", form);
 			codiClient = 7;
@@ -1554,9 +1554,9 @@ fiControlarPeix ();
 	public void canviarEmail(){
 		soObrir.Play ();
 		if (labelEmail.text != string.Empty) {
-			emil = labelEmail.text;
+			nouEmail = labelEmail.text;
 			WWWForm form = new WWWForm ();
-			form.AddField ("email", emil);
+			form.AddField ("email", nouEmail);
 			form.AddField ("idUser", Dades.idUser);
 			WWW w = new WWW (Dades.url + "/fish/canviarEmail.php", form);
 			codiClient = 8;
