@@ -569,13 +569,12 @@ public void borrarInstancia() {
 		antirrebot = 1;
 		Debug.Log (x);
 		Debug.Log (y);
-		int dada = Dades.index+1;
 		WWWForm form = new WWWForm ();
 		form.AddField ("idUser", Dades.idUser);
 		form.AddField ("x",x);
 		form.AddField ("y",y);
 		form.AddField ("z",z);
-		form.AddField ("codiCoral",dada);
+		form.AddField ("codiCoral",Dades.index+1);
 		WWW w = new WWW (Dades.url + "/fish/comprarCoral.php", form);
 		StartCoroutine (login(w));
 	}
@@ -928,10 +927,9 @@ IEnumerator enviar35(WWW w2){
 						codiLogin = 0;
 						canvasWait.SetActive (true);
 						antirrebot = 1;
-						int dada = Dades.index + 1;
 						WWWForm form = new WWWForm ();
 						form.AddField ("idUser", Dades.idUser);
-						form.AddField ("codiPeix", dada);
+						form.AddField ("codiPeix", Dades.index + 1);
 						WWW w = new WWW(Dades.url + "/fish/comprarPeix.php", form);
 						StartCoroutine (login (w));
 
