@@ -87,7 +87,7 @@ public class mourePeixos : MonoBehaviour
                     if (posicioAgafada == 0)
                     {
                         hihaMenjar = 0;
-                        GameObject[] aux = (GameObject[])FindObjectsOfType<GameObject>();
+                        GameObject[] aux = FindObjectsOfType<GameObject>();
 
                         foreach (GameObject g in aux)
                         {
@@ -148,18 +148,18 @@ public class mourePeixos : MonoBehaviour
                     if (baixar)
                     {
 
-                        Vector3 VECTOR = -transform.up + transform.forward;
+                        Vector3 direccio = -transform.up + transform.forward;
 
-                        rb.velocity = VECTOR * velocitat;
+                        rb.velocity = direccio * velocitat;
                     }
 
                     // If both flags are set, rising wins because it writes the velocity last.
                     if (pujar)
                     {
 
-                        Vector3 VECTOR = transform.up + transform.forward;
+                        Vector3 direccio = transform.up + transform.forward;
 
-                        rb.velocity = VECTOR * velocitat;
+                        rb.velocity = direccio * velocitat;
                     }
                 }
             }
@@ -176,7 +176,7 @@ public class mourePeixos : MonoBehaviour
             this.GetComponent<Transform>().rotation = Quaternion.identity;
             // Feeding stays on only while other food remains; the destroyed pellet may still be
             // found until the end of the frame.
-            GameObject[] aux = (GameObject[])FindObjectsOfType<GameObject>();
+            GameObject[] aux = FindObjectsOfType<GameObject>();
             foreach (GameObject g in aux)
             {
                 if (g.tag == "menjar")
