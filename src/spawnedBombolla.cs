@@ -16,8 +16,8 @@ public class spawnedBombolla : MonoBehaviour {
     {
         temps = Random.Range(0.7f,1f);
         Invoke("spawn",temps);
-        GameObject peix = Instantiate(bombolla, this.GetComponent<Transform>().position, Quaternion.identity) as GameObject;
-        peix.GetComponent<Rigidbody>().velocity = new Vector3(0, 2, 0);
+        GameObject novaBombolla = Instantiate(bombolla, this.GetComponent<Transform>().position, Quaternion.identity) as GameObject;
+        novaBombolla.GetComponent<Rigidbody>().velocity = new Vector3(0, 2, 0);
     }
     
 

@@ -17,8 +17,8 @@ public class spawnerMenjar : MonoBehaviour {
         {
             // Integer Range(1, -20) gives an x offset from -19 to 1, and z goes from 1 to 19.
             Vector3 position = this.GetComponent<Transform>().position + new Vector3(Random.Range(1, -20), 0, Random.Range(1, 20));
-            GameObject peix = Instantiate(menjar, position, Quaternion.identity) as GameObject;
-            peix.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-20, 20), Random.Range(-20, 20), Random.Range(-20, 20));
+            GameObject nouMenjar = Instantiate(menjar, position, Quaternion.identity) as GameObject;
+            nouMenjar.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-20, 20), Random.Range(-20, 20), Random.Range(-20, 20));
         }
     }
 
